@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum MovementTransferOnJump {
+	None = 0,
+	InitTransfer = 1,
+	PermaTransfer = 2,
+	PermaLocked = 3,
+}
+
+[System.Serializable]
+public enum CharacterState {
+	Idle = 0,
+	Walking = 1,
+	Trotting = 2,
+	Running = 3,
+	Jumping = 4,
+}

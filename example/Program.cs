@@ -63,7 +63,7 @@ public class Scene
 	public string Run (string[] words)
 	{
 		if (words[0] == "frames") {
-			for (int i = 0; i < int.Parse (words[1]); i++) MonoBehaviour.RunFrame (0.1f);
+			for (int i = 0, count = int.Parse (words[1]); i < count; i++) MonoBehaviour.RunFrame (0.1f);
 			return CameraState () + "\n" + BarrelState ();
 		}
 		MonoBehaviour script = words[0] == "camera" ? camera : words[0] == "barrel" ? barrel : throw new ArgumentException ("camera, barrel or frames first");

@@ -127,10 +127,12 @@ public class BarrelTests : SceneTest
 	public void LoadWoodAndLoadMetalSetBothDesigns ()
 	{
 		var output = new StringWriter ();
+		TextWriter console = System.Console.Out;
 		System.Console.SetOut (output);
 		Barrel.LoadWood (2);
 		Assert.False (Designs[0].GetProceduralBoolean ("WoodRotate"));
 		Barrel.LoadWood (7);
+		System.Console.SetOut (console);
 		Assert.Equal ("LoadWood(2)\nLoadWood(7)\n", output.ToString ().Replace ("\r", ""));
 		AssertOnBoth ("WoodMaterialNumber", 7);
 		Assert.True (Designs[0].GetProceduralBoolean ("WoodRotate") && Designs[1].GetProceduralBoolean ("WoodRotate"));

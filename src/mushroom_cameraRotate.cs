@@ -73,9 +73,9 @@ public class mushroom_cameraRotate : MonoBehaviour
 	public virtual void FixTilt ()
 	{
 		// Maps height to a 0..1 fraction between minHeight and maxHeight; with height 5 between 0
-		// and 10, tilt lands halfway between minTilt and maxTilt. Equal min and max heights make
-		// this a divide by zero.
-		float heightFraction = (((Component)this).transform.position.y - this.minHeight) / (this.maxHeight - this.minHeight);
+		// and 10, tilt lands halfway between minTilt and maxTilt. Equal min and max heights give
+		// minTilt.
+		float heightFraction = this.maxHeight == this.minHeight ? 0 : (((Component)this).transform.position.y - this.minHeight) / (this.maxHeight - this.minHeight);
 		float tilt = this.minTilt + (this.maxTilt - this.minTilt) * heightFraction;
 		Vector3 angles = ((Component)this).transform.eulerAngles;
 		angles.x = tilt;

@@ -92,5 +92,9 @@ public class CameraTests : SceneTest
 		Frames (60);
 		Assert.Equal (1, Transform.position.y, 3);
 		Assert.Equal (10, Transform.eulerAngles.x, 3);
+		// Equal height limits, as on a freshly added component, give minTilt.
+		scene.camera.maxHeight = 1;
+		Frames (1);
+		Assert.Equal (10, Transform.eulerAngles.x, 3);
 	}
 }

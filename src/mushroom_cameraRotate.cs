@@ -46,26 +46,26 @@ public class mushroom_cameraRotate : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		((Component)this).transform.RotateAround (this.target.position + new Vector3 (0, 1, 0), Vector3.up, this.speed * Time.deltaTime);
+		transform.RotateAround (this.target.position + Vector3.up, Vector3.up, this.speed * Time.deltaTime);
 		// Speed changes by speedChangeMod per second and stays within plus or minus maxSpeed; from
 		// 10 it takes about 5.5 s of holding to reach 100.
 		if (increasingRight) this.speed = Mathf.Clamp (this.speed - Time.deltaTime * this.speedChangeMod, -this.maxSpeed, this.maxSpeed);
 		if (increasingLeft) this.speed = Mathf.Clamp (this.speed + Time.deltaTime * this.speedChangeMod, -this.maxSpeed, this.maxSpeed);
-		if (zoomingIn) ((Camera)((Component)this).GetComponent (typeof(Camera))).fieldOfView = Mathf.Clamp (((Camera)((Component)this).GetComponent (typeof(Camera))).fieldOfView - this.zoomSpeed * Time.deltaTime, this.maxZoom, this.minZoom);
-		if (zoomingOut) ((Camera)((Component)this).GetComponent (typeof(Camera))).fieldOfView = Mathf.Clamp (((Camera)((Component)this).GetComponent (typeof(Camera))).fieldOfView + this.zoomSpeed * Time.deltaTime, this.maxZoom, this.minZoom);
+		if (zoomingIn) GetComponent<Camera> ().fieldOfView = Mathf.Clamp (GetComponent<Camera> ().fieldOfView - this.zoomSpeed * Time.deltaTime, this.maxZoom, this.minZoom);
+		if (zoomingOut) GetComponent<Camera> ().fieldOfView = Mathf.Clamp (GetComponent<Camera> ().fieldOfView + this.zoomSpeed * Time.deltaTime, this.maxZoom, this.minZoom);
 		if (raising) {
-			float newHeight = Mathf.Clamp (((Component)this).transform.position.y + this.riseSpeed * Time.deltaTime, this.minHeight, this.maxHeight);
-			Vector3 newPosition = ((Component)this).transform.position;
+			float newHeight = Mathf.Clamp (transform.position.y + this.riseSpeed * Time.deltaTime, this.minHeight, this.maxHeight);
+			Vector3 newPosition = transform.position;
 			newPosition.y = newHeight;
-			((Component)this).transform.position = newPosition;
+			transform.position = newPosition;
 			// Tilt is recomputed after every height change so the view angle follows the height.
 			FixTilt ();
 		}
 		if (lowering) {
-			float newHeight = Mathf.Clamp (((Component)this).transform.position.y + -this.riseSpeed * Time.deltaTime, this.minHeight, this.maxHeight);
-			Vector3 newPosition = ((Component)this).transform.position;
+			float newHeight = Mathf.Clamp (transform.position.y - this.riseSpeed * Time.deltaTime, this.minHeight, this.maxHeight);
+			Vector3 newPosition = transform.position;
 			newPosition.y = newHeight;
-			((Component)this).transform.position = newPosition;
+			transform.position = newPosition;
 			FixTilt ();
 		}
 	}
@@ -75,11 +75,11 @@ public class mushroom_cameraRotate : MonoBehaviour
 		// Maps height to a 0..1 fraction between minHeight and maxHeight; with height 5 between 0
 		// and 10, tilt lands halfway between minTilt and maxTilt. Equal min and max heights give
 		// minTilt.
-		float heightFraction = this.maxHeight == this.minHeight ? 0 : (((Component)this).transform.position.y - this.minHeight) / (this.maxHeight - this.minHeight);
+		float heightFraction = this.maxHeight == this.minHeight ? 0 : (transform.position.y - this.minHeight) / (this.maxHeight - this.minHeight);
 		float tilt = this.minTilt + (this.maxTilt - this.minTilt) * heightFraction;
-		Vector3 angles = ((Component)this).transform.eulerAngles;
+		Vector3 angles = transform.eulerAngles;
 		angles.x = tilt;
-		((Component)this).transform.eulerAngles = angles;
+		transform.eulerAngles = angles;
 	}
 
 	public virtual void IncreaseLeft ()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -44,7 +43,7 @@ public class barrel_substanceControl : MonoBehaviour
 		this.loadingPanel.SetActive (true);
 		// The IsInvoking guard keeps a second repeating poll from starting while one is already
 		// running.
-		if (!(this as MonoBehaviour).IsInvoking ("CheckLoading")) ((MonoBehaviour)this).InvokeRepeating ("CheckLoading", (float)0, 0.2f);
+		if (!IsInvoking ("CheckLoading")) InvokeRepeating ("CheckLoading", 0, 0.2f);
 		this.ResetRenderer ();
 		this.ResetAll ();
 	}
@@ -53,7 +52,7 @@ public class barrel_substanceControl : MonoBehaviour
 	{
 		// Caches the renderer of @object and its shared material; substance is null if that
 		// material is not procedural.
-		this.rend = (Renderer) (Renderer) this.@object.GetComponent<Renderer> ();
+		this.rend = this.@object.GetComponent<Renderer> ();
 		this.substance = this.rend.sharedMaterial as ProceduralMaterial;
 	}
 
@@ -85,7 +84,7 @@ public class barrel_substanceControl : MonoBehaviour
 		// pending rebuild has finished.
 		if (!this.designOptions[0].isProcessing && !this.designOptions[1].isProcessing) {
 			this.loadingPanel.SetActive (false);
-			(this as MonoBehaviour).CancelInvoke ("CheckLoading");
+			CancelInvoke ("CheckLoading");
 		}
 	}
 
@@ -172,7 +171,7 @@ public class barrel_substanceControl : MonoBehaviour
 		this.designOptions[0].RebuildTextures();
 		this.designOptions[1].RebuildTextures();
 		this.loadingPanel.SetActive(true);
-		if (!(this as MonoBehaviour).IsInvoking ("CheckLoading")) ((MonoBehaviour)this).InvokeRepeating ("CheckLoading", (float)0, 0.1f);
+		if (!IsInvoking ("CheckLoading")) InvokeRepeating ("CheckLoading", 0, 0.1f);
 	}
 
 	public virtual void Update()
@@ -184,7 +183,7 @@ public class barrel_substanceControl : MonoBehaviour
 			if(this.loadingPanel.activeSelf == false)
 			{
 				this.loadingPanel.SetActive(true);
-				if (!(this as MonoBehaviour).IsInvoking ("CheckLoading")) ((MonoBehaviour)this).InvokeRepeating ("CheckLoading", (float)0, 0.1f);
+				if (!IsInvoking ("CheckLoading")) InvokeRepeating ("CheckLoading", 0, 0.1f);
 			}
 		}
 	}
@@ -195,9 +194,9 @@ public class barrel_substanceControl : MonoBehaviour
 	public virtual void  SetDesign (int newDesign)
 	{
 		this.usedDesign = newDesign;
-		this.panels[0].gameObject.SetActive(false);
-		this.panels[1].gameObject.SetActive(false);
-		this.panels[newDesign].gameObject.SetActive(true);
+		this.panels[0].SetActive(false);
+		this.panels[1].SetActive(false);
+		this.panels[newDesign].SetActive(true);
 		int i;
 		for (i = 0; i < mainObjects.Length; i++) {
 			// Assigning .material makes a per-renderer instance; later parameter changes go to
@@ -209,7 +208,7 @@ public class barrel_substanceControl : MonoBehaviour
 
 	public virtual void  LoadWood (int newMaterial)
 	{
-		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LoadWood(", newMaterial), ")"));
+		print("LoadWood(" + newMaterial + ")");
 		this.designOptions[0].SetProceduralFloat("WoodMaterialNumber", newMaterial);
 		this.designOptions[1].SetProceduralFloat("WoodMaterialNumber", newMaterial);
 		// Wood material 2 is the only one drawn without WoodRotate.
@@ -342,8 +341,8 @@ public class barrel_substanceControl : MonoBehaviour
 	{
 		// Each of the four Text fields holds a 0..255 channel in R, G, B, A order, and dividing by
 		// 255 maps it to Color's 0..1 range; 128 becomes about 0.502.
-		this.designOptions[0].SetProceduralColor("GroundDirtColor", new Color(UnityBuiltins.parseFloat(((Text) groundDirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[3].GetComponent(typeof(Text))).text) / 255));
-		this.designOptions[1].SetProceduralColor("GroundDirtColor", new Color(UnityBuiltins.parseFloat(((Text) groundDirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) groundDirtColor[3].GetComponent(typeof(Text))).text) / 255));
+		this.designOptions[0].SetProceduralColor("GroundDirtColor", new Color(UnityBuiltins.parseFloat(groundDirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[3].GetComponent<Text>().text) / 255));
+		this.designOptions[1].SetProceduralColor("GroundDirtColor", new Color(UnityBuiltins.parseFloat(groundDirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(groundDirtColor[3].GetComponent<Text>().text) / 255));
 		this.RebuildTextures();
 	}
 
@@ -378,8 +377,8 @@ public class barrel_substanceControl : MonoBehaviour
 	public virtual void  CeilingDirtColor ()
 	{
 		// Same four-field 0..255 to 0..1 conversion as GroundDirtColor.
-		this.designOptions[0].SetProceduralColor("CeilingDirtColor", new Color(UnityBuiltins.parseFloat(((Text) ceilingDirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[3].GetComponent(typeof(Text))).text) / 255));
-		this.designOptions[1].SetProceduralColor("CeilingDirtColor", new Color(UnityBuiltins.parseFloat(((Text) ceilingDirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) ceilingDirtColor[3].GetComponent(typeof(Text))).text) / 255));
+		this.designOptions[0].SetProceduralColor("CeilingDirtColor", new Color(UnityBuiltins.parseFloat(ceilingDirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[3].GetComponent<Text>().text) / 255));
+		this.designOptions[1].SetProceduralColor("CeilingDirtColor", new Color(UnityBuiltins.parseFloat(ceilingDirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(ceilingDirtColor[3].GetComponent<Text>().text) / 255));
 		this.RebuildTextures();
 	}
 
@@ -414,8 +413,8 @@ public class barrel_substanceControl : MonoBehaviour
 	public virtual void  DirtColor ()
 	{
 		// Same four-field 0..255 to 0..1 conversion as GroundDirtColor.
-		this.designOptions[0].SetProceduralColor("DirtColor", new Color(UnityBuiltins.parseFloat(((Text) dirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[3].GetComponent(typeof(Text))).text) / 255));
-		this.designOptions[1].SetProceduralColor("DirtColor", new Color(UnityBuiltins.parseFloat(((Text) dirtColor[0].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[1].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[2].GetComponent(typeof(Text))).text) / 255, UnityBuiltins.parseFloat(((Text) dirtColor[3].GetComponent(typeof(Text))).text) / 255));
+		this.designOptions[0].SetProceduralColor("DirtColor", new Color(UnityBuiltins.parseFloat(dirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[3].GetComponent<Text>().text) / 255));
+		this.designOptions[1].SetProceduralColor("DirtColor", new Color(UnityBuiltins.parseFloat(dirtColor[0].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[1].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[2].GetComponent<Text>().text) / 255, UnityBuiltins.parseFloat(dirtColor[3].GetComponent<Text>().text) / 255));
 		this.RebuildTextures();
 	}
 

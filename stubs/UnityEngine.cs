@@ -62,7 +62,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 
 		public void SetActive (bool value) => activeSelf = value;
@@ -76,8 +75,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
-
-		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
 	}
 
 	public class Component
@@ -86,8 +83,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 	}
 
 	public class Transform : Component

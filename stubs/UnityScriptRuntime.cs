@@ -1,14 +1,6 @@
-// A stand-in for the two runtime helpers of Boo and UnityScript that the converted scripts call,
-// not those libraries: string concatenation and parseFloat.
+// A stand-in for the UnityScript runtime helper that the converted scripts call, not that
+// library: parseFloat.
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition (string lhs, object rhs) => lhs + rhs;
-	}
-}
 
 namespace UnityScript.Lang
 {
